@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GuideCoordinator : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+public class ShareMethodTools
+{
+
+
+    public static void RandInsertToList<T>(List<T> list, T t)
+    {
+        int index = UnityEngine.Random.Range(0,list.Count);
+        list.Insert(index, t);
+    }
+}
