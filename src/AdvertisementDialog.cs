@@ -108,7 +108,7 @@ public class AdvertisementDialog : BaseDialog<AdvertisementDialog>
 
             if (AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_MAIN))
             {
-                AlneNorAdManager.Instance.PlayVideo(1, AlneNorSdk.PAGE_MAIN, (onFinish) =>
+                AlneNorAdManager.Instance.PlayVideo(1, AlneNorSdk.PAGE_MAIN, () =>
                 {
                     PlayerDataManager.Instance.GetVideoAwardEnergy();
                     PlayAnimDialogOut();
@@ -121,7 +121,7 @@ public class AdvertisementDialog : BaseDialog<AdvertisementDialog>
 
             if (AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_MAIN))
             {
-                AlneNorAdManager.Instance.PlayVideo(1, "main", (onFinish) =>
+                AlneNorAdManager.Instance.PlayVideo(1, "main", () =>
                 {
                     PlayerDataManager.Instance.GetVideoAwardMoney();
                     PlayAnimDialogOut();

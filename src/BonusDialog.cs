@@ -105,13 +105,13 @@ public class BonusDialog : BaseDialog<BonusDialog>
 
         //检测广告
         PlayerDataManager.Instance.CheckVideoAdAwardBoubleState();
-        if (AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_DOUBLE) && !PlayerDataManager.Instance.HaveVideoAdAwardDouble)
+        if (AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_DOUBLE) && PlayerDataManager.Instance.HaveVideoAdAwardDouble)
         {
             _btnWathchAdDouble.interactable = true;
         }
         else
         {
-            _btnWathchAdDouble.interactable = true;
+            _btnWathchAdDouble.interactable = false;
         }
     }
 
@@ -221,7 +221,7 @@ public class BonusDialog : BaseDialog<BonusDialog>
             if (AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_MAIN))
             {
                 AlneNorAdManager.Instance.PlayVideo(1, AlneNorSdk.PAGE_MAIN,
-                    (onFinish) =>
+                    () =>
                     {
                         InvokeOnBtnAdDoubleHandle();
                         _btnWathchAdDouble.interactable = false;

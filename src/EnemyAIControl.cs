@@ -284,7 +284,7 @@ public class EnemyAIControl : MonoBehaviour {
 
     float RandomNewThinkTime()
     {
-        return UnityEngine.Random.Range(THINK_TIME_MIN, THINK_TIME_MAX);
+        return CurThinkTime = UnityEngine.Random.Range(THINK_TIME_MIN, THINK_TIME_MAX);
     }
 
     bool RandomChooseFirst()

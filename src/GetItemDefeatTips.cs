@@ -62,7 +62,7 @@ public class GetItemDefeatTips
 		{
 			_txtBtnWatchAd.text = "ADS 800 MONEY";
 		}
-		else if(des.Contains("ENGERGY"))
+		else if(des.Contains("ENERGY"))
 		{
 			_txtBtnWatchAd.text = "ADS 3 ENERGY";
 		}
@@ -106,7 +106,7 @@ public class GetItemDefeatTips
 				}
 			}
 			/// 当前提示能量不足
-			if(_txtDes.text.Contains("ENGERGY") || _txtDes.text.Contains("能量"))
+			if(_txtDes.text.Contains("ENERGY") || _txtDes.text.Contains("能量"))
 			{
 				UISounds.Instance.PlaySound(UISounds.UISoundType.BtnClick);
 				

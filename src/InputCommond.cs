@@ -116,7 +116,7 @@ public class InputCommond : MonoBehaviour
             // command stays in the buffer and is retried on the next step.
             if (CommondDispose(ListCommond[i].CommType))
             {
-                List<Commond> tempListCommond = ListCommond.GetRange(i, ListCommond.Count - 1 - i);
+                List<Commond> tempListCommond = ListCommond.GetRange(i + 1, ListCommond.Count - 1 - i);
                 // 间断后续指令
                 ListCommond = tempListCommond;
                 break;

@@ -730,7 +730,7 @@ public class MainMenuDialog : BaseDialog<MainMenuDialog>
         {
             if (dialog.IsVisble)
             {
-                if (dialog.DialogType != DIALOGTYPE.MainMenuDialog)
+                if (dialog.DialogType != UIDialogType.MainMenu)
                 {
                     return false;
                 }

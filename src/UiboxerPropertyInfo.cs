@@ -9,14 +9,6 @@ public class UiboxerPropertyInfo
 {
     private const string COLOR_PROPERTY = "#DE542AFF";
 
-    public enum PropertyType
-    {
-        Vitality,                               //属性
-        Strength,
-        Stamina,
-        Speed,
-    }
-
     private PropertyType _propertyType;
 
     /// <summary>
