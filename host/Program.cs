@@ -103,7 +103,20 @@ public static class HostCommands
         Touches(frames.ToArray());
     }
 
-    static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+    // A name repeated among its siblings (list items) gets its place among them: Item(Clone)[2].
+    static string PathOf(Transform t)
+    {
+        if (t.parent == null) return t.name;
+        int same = 0, index = 0;
+        for (int i = 0; i < t.parent.childCount; i++)
+        {
+            Transform s = t.parent.GetChild(i);
+            if (s.name != t.name) continue;
+            if (s == t) index = same;
+            same++;
+        }
+        return PathOf(t.parent) + "/" + t.name + (same > 1 ? "[" + index + "]" : "");
+    }
 
     static List<T> Active<T>() where T : Component
     {

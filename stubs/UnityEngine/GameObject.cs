@@ -83,7 +83,9 @@ namespace UnityEngine
         public Component GetComponent(Type t)
         {
             Component c = GetComponentRaw(t);
-            if (c == null && placeholder && !t.IsAbstract && typeof(Component).IsAssignableFrom(t)) c = AddComponent(t);
+            // A prefab holds the engine's and the UI's components; game scripts are added by the code itself.
+            if (c == null && placeholder && !t.IsAbstract && typeof(Component).IsAssignableFrom(t)
+                && (t.Assembly == typeof(GameObject).Assembly || typeof(UnityEngine.EventSystems.UIBehaviour).IsAssignableFrom(t))) c = AddComponent(t);
             return c;
         }
         public T[] GetComponents<T>()
