@@ -95,7 +95,7 @@ public class GetItemDefeatTips
 			if(_txtDes.text.Contains("MONEY") || _txtDes.text.Contains("金钱"))
 			{
 				UISounds.Instance.PlaySound(UISounds.UISoundType.BtnClick);
-				if(AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_MAIN))
+				if(AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_MAIN) && PlayerDataManager.Instance.HaveVideoAdAwardMoney)
 				{
 					AlneNorAdManager.Instance.PlayVideo(1, "main", ()=>{
 						//成功
@@ -110,7 +110,7 @@ public class GetItemDefeatTips
 			{
 				UISounds.Instance.PlaySound(UISounds.UISoundType.BtnClick);
 				
-				if(AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_MAIN))
+				if(AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_MAIN) && PlayerDataManager.Instance.HaveVideoAdAwardEnergy)
 				{
 					AlneNorAdManager.Instance.PlayVideo(1, AlneNorSdk.PAGE_MAIN, ()=>{
 						//成功

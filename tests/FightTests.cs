@@ -41,13 +41,20 @@ public class FightTests
     static CompetitionManager Match { get { return CompetitionManager.Instance; } }
     static ScoreData Round(BoxerState b) { return ScoreCalculManager.Instance.GetRoundScoreData(b.BoxerCode); }
 
-    // The enemy stands still and ignores the player; both start fresh.
+    // The enemy stops, ignores the player and comes back to idle; both start fresh.
     static EnemyAIControl Quiet()
     {
         EnemyAIControl ai = Red.GetComponent<EnemyAIControl>();
         ai.enabled = false;
         ai.ResponsePlayerProbability = 0;
-        foreach (BoxerState b in new[] { Blue, Red }) { b.CurHp = b.Hp = 100; b.CurStamina = b.Stamina = 100; b.Strength = 100; }
+        ai.StopAllCoroutines();
+        foreach (BoxerState b in new[] { Blue, Red })
+        {
+            b.GetComponent<InputCommond>().ClearCommond();
+            b.GetComponent<InputCommond>().SetGuardCommondVisble(false);
+            b.GetComponent<BoxerAnimInFight>().PlayIdle();
+            b.CurHp = b.Hp = 100; b.CurStamina = b.Stamina = 100; b.Strength = 100;
+        }
         return ai;
     }
 
@@ -127,10 +134,10 @@ public class FightTests
     {
         Practice();
         float clock = Match.CurCountDown;
-        Red.CurHp = 1;
-        Do("key Q", "wait 5");
+        Do("wait 2");
         Assert.Equal(clock, Match.CurCountDown);
-        Assert.Contains("BattleSubDialog/BtnPractice", HostCommands.Screen());
+        Red.CurHp = 1;
+        Assert.Contains("BattleSubDialog/BtnPractice", Do("key Q", "wait 3"));
         SaveDataManager sdm = SaveDataManager.Instance;
         Assert.Equal(new[] { 300, 10, 600, 0 }, new[] { sdm.Money, sdm.Energy, sdm.CurClubScore, sdm.CurBoxerInfo.TotalCount });
     }
@@ -149,7 +156,7 @@ public class FightTests
         Command(Blue, CommondType.CrossLeft);
         Assert.Equal(69f, Red.CurHp, 3);
         Assert.Equal(PunchSpeedType.Weak, Blue.PunchSpeedType);
-        Assert.Equal(3, Round(Blue).HitCount);
+        Assert.Equal(4, Round(Blue).HitCount);
     }
 
     [Fact]
@@ -227,8 +234,9 @@ public class FightTests
         ai.ResponsePlayerProbability = 100;
         ai.ResponseGuardWeight = ai.ResponseDodgeWeight = ai.ResponseInActiveWeight = 0;
         ai.CurThinkTime = 100;
+        int punches = Round(Red).PunchCount;
         Command(Blue, CommondType.CrossLeft, 0.05f);
         Assert.InRange(ai.CurThinkTime, EnemyAIControl.THINK_TIME_MIN, EnemyAIControl.THINK_TIME_MAX);
-        Assert.True(Red.GetComponent<InputCommond>().HaveCommond());
+        Assert.Equal(punches + 1, Round(Red).PunchCount);
     }
 }

@@ -34,7 +34,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void VideoRewardPaysMoneyThenEnergy()
+    public void VideoRewardPaysMoneyThenEnergyOnceADay()
     {
         SaveDataManager sdm = Menu();
         int money = sdm.Money, energy = sdm.Energy;
@@ -43,6 +43,8 @@ public class SdkTests
         Do("click BtnOk", "click BtnAddEnergy", "click BtnWatchVideos");
         Assert.Equal(energy + 3, sdm.Energy);
         Assert.True(sdm.IsSameDayVideoAdAwardMoney && sdm.IsSameDayVideoAdAwardEnergy);
+        Do("click BtnOk", "click BtnAddMoney", "click BtnWatchVideos");
+        Assert.Equal(money + 800, sdm.Money);
     }
 
     [Fact]
@@ -80,12 +82,12 @@ public class SdkTests
     {
         SaveDataManager sdm = Menu();
         int paid = 0;
-        BonusDialog.Instance.ShowBonusGetItemTips(1001, 100, null, () => { paid++; sdm.AddRewardDoubleTime(); sdm.RefreshRewardDoubleRecordTime(); });
+        BonusDialog.Instance.ShowBonusGetItemTips(1001, 100, null, () => paid++);
         Do("click BtnWatchVideos");
         Assert.Equal(1, paid);
         Assert.Contains("BtnWatchVideos] (not interactable)", HostCommands.Screen());
-        sdm.AddRewardDoubleTime();
-        sdm.AddRewardDoubleTime();
+        for (int i = 0; i < 3; i++) sdm.AddRewardDoubleTime();
+        sdm.RefreshRewardDoubleRecordTime();
         BonusDialog.Instance.Hide();
         BonusDialog.Instance.ShowBonusGetItemTips(1001, 100);
         Assert.Contains("BtnWatchVideos] (not interactable)", HostCommands.Screen());
