@@ -51,12 +51,12 @@ public class DamageDeciderManager : MonoBehaviour
 
     public void JudgeAttack(int attackerCode, int defenderCode, string zoneTag, Vector3 point)
     {
+        if (!CompetitionManager.Instance.IsStart)
+            return;
         BoxerState attacker = GetBoxerState(attackerCode);
         BoxerState defender = GetBoxerState(defenderCode);
         BoxerAnimInFight attackerAnim = attacker.GetComponent<BoxerAnimInFight>();
         BoxerAnimInFight defenderAnim = defender.GetComponent<BoxerAnimInFight>();
-        if (!CompetitionManager.Instance.IsStart)
-            return;
         if (zoneTag == HitTags.HitBox_Dodge && defenderAnim.CurMontionState != MontionState.Dodge)
             return;
 

@@ -2,11 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 图片闪烁：打开后每隔 flashTime 秒在两种颜色间切换，关闭后恢复普通颜色
+/// 图片（或文字）闪烁：打开后每隔 flashTime 秒在两种颜色间切换，关闭后恢复普通颜色
 /// </summary>
 public class FlashImg
 {
-    private Image _img;
+    private Graphic _img;
     private Color _colorNormal;
     private Color _colorFlash;
     private float _flashTime;
@@ -14,7 +14,7 @@ public class FlashImg
     private bool _isFlash;
     private bool _isFlashColor;
 
-    public FlashImg(Image img, Color colorNormal, Color colorFlash, float flashTime)
+    public FlashImg(Graphic img, Color colorNormal, Color colorFlash, float flashTime)
     {
         _img = img;
         _colorNormal = colorNormal;

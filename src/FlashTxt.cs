@@ -2,54 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 文字闪烁：打开后每隔 flashTime 秒在两种颜色间切换，关闭后恢复普通颜色
+/// 文字闪烁：同 FlashImg
 /// </summary>
-public class FlashTxt
+public class FlashTxt : FlashImg
 {
-    private Text _txt;
-    private Color _colorNormal;
-    private Color _colorFlash;
-    private float _flashTime;
-    private float _curTime;
-    private bool _isFlash;
-    private bool _isFlashColor;
-
-    public FlashTxt(Text txt, Color colorNormal, Color colorFlash, float flashTime)
+    public FlashTxt(Text txt, Color colorNormal, Color colorFlash, float flashTime) : base(txt, colorNormal, colorFlash, flashTime)
     {
-        _txt = txt;
-        _colorNormal = colorNormal;
-        _colorFlash = colorFlash;
-        _flashTime = flashTime;
-    }
-
-    public void OpenFlash()
-    {
-        _isFlash = true;
-    }
-
-    public void CloseFlash()
-    {
-        if (_isFlash)
-        {
-            _isFlash = false;
-            _curTime = 0;
-            _isFlashColor = false;
-            _txt.color = _colorNormal;
-        }
-    }
-
-    public void Update()
-    {
-        if (!_isFlash)
-        {
-            return;
-        }
-        _curTime += Time.deltaTime;
-        if (_curTime >= _flashTime)
-        {
-            _curTime = 0;
-            _isFlashColor = !_isFlashColor;
-            _txt.color = _isFlashColor ? _colorFlash : _colorNormal;
-        }
     }
 }
