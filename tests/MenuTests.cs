@@ -9,12 +9,6 @@ using Xunit;
 // The start and the menus as the host runs them: scene 0, then the user's commands.
 public class MenuTests
 {
-    static MenuTests()
-    {
-        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("BOXINGCLUB_DATA")))
-            Environment.SetEnvironmentVariable("BOXINGCLUB_DATA", Path.Combine(Path.GetTempPath(), "boxingclub-tests-" + Environment.ProcessId));
-    }
-
     // A start of the program (fresh: no save); returns the first screen.
     static string Start(bool fresh, bool guideDone = false, bool testMode = false)
     {

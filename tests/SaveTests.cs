@@ -7,12 +7,6 @@ using Xunit;
 
 public class SaveTests
 {
-    static SaveTests()
-    {
-        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("BOXINGCLUB_DATA")))
-            Environment.SetEnvironmentVariable("BOXINGCLUB_DATA", Path.Combine(Path.GetTempPath(), "boxingclub-tests-" + Environment.ProcessId));
-    }
-
     // A fresh start of the game: every object gone, the managers re-read Save.Json (or build a first save).
     internal static SaveDataManager Start(bool newSave)
     {

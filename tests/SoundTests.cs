@@ -8,8 +8,6 @@ public class SoundTests
     [Fact]
     public void SwitchesMuteAndUnmuteTheRegisteredLoadersAtOnce()
     {
-        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("BOXINGCLUB_DATA")))
-            Environment.SetEnvironmentVariable("BOXINGCLUB_DATA", Path.Combine(Path.GetTempPath(), "boxingclub-tests-" + Environment.ProcessId));
         PlayerPrefsTools.SetSoundSwitch(true);
         PlayerPrefsTools.SetMusicSwitch(false);
         EngineHost.Reset();
