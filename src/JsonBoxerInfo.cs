@@ -14,8 +14,8 @@ public class JsonBoxerInfo
     public bool IsUnlock;
     public int WinCount;
     public int TotalCount;
-    public int GloveId = 1001;
-    public int ShortId = 1001;
+    public int GloveId = GameConfig.DEFAULT_GLOVE;
+    public int ShortId = GameConfig.DEFAULT_SHORT;
 
     public JsonBoxerInfo()
     {

@@ -33,13 +33,7 @@ namespace UnityEngine
         public static string version { get { return "1.0"; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static void Quit() { Console.Error.WriteLine("[Application.Quit]"); }
-        // The user leaves for the browser or store and comes back: focus lost, then regained.
-        public static void OpenURL(string url)
-        {
-            Console.Error.WriteLine("[Application.OpenURL] " + url);
-            EngineHost.FocusChanges.Enqueue(false);
-            EngineHost.FocusChanges.Enqueue(true);
-        }
+        public static void OpenURL(string url) { Console.Error.WriteLine("[Application.OpenURL] " + url); }
     }
 
     public static class PlayerPrefs

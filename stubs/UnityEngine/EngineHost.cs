@@ -12,7 +12,6 @@ namespace UnityEngine
         internal static List<Object> PendingDestroy = new List<Object>();
         internal static List<Coroutine> Coroutines = new List<Coroutine>();
         internal static List<AsyncOperation> Loads = new List<AsyncOperation>();
-        internal static Queue<bool> FocusChanges = new Queue<bool>();
         static Dictionary<int, Action> _scenes = new Dictionary<int, Action>();
 
         public static void RegisterScene(int buildIndex, Action build) { _scenes[buildIndex] = build; }
@@ -33,7 +32,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var g in Roots()) DestroyNow(g);
-            PendingDestroy.Clear(); Coroutines.Clear(); Loads.Clear(); FocusChanges.Clear();
+            PendingDestroy.Clear(); Coroutines.Clear(); Loads.Clear();
             Time.ResetClock();
             Input.HostSetTouches();
         }
@@ -44,7 +43,6 @@ namespace UnityEngine
             Input.BeginFrame();
             foreach (var op in Loads.ToArray()) op.Advance();
             Loads.RemoveAll(op => op.isDone);
-            if (FocusChanges.Count > 0) Broadcast("OnApplicationFocus", FocusChanges.Dequeue());
             RunStarts();
             Time.fixedAccum += Time.deltaTime;
             while (Time.timeScale > 0 && Time.fixedAccum >= Time.fixedDeltaTime - 1e-5f)
@@ -96,14 +94,6 @@ namespace UnityEngine
                         var b = c as MonoBehaviour;
                         if (b != null && b.started && b.enabled && !b.destroyed && g.activeInHierarchy) b.Send(msg);
                     }
-        }
-
-        internal static void Broadcast(string msg, object arg)
-        {
-            foreach (var g in All.ToArray())
-                if (!g.destroyed && g.activeInHierarchy)
-                    foreach (var c in g.components.ToArray())
-                        if (c is MonoBehaviour && ((MonoBehaviour)c).awoken && !c.destroyed) c.SendArg(msg, arg);
         }
 
         internal static void DestroyNow(Object o)
