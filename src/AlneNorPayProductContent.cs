@@ -1,6 +1,6 @@
 /*
- * Same layout as LorroFenPayProductContent except Price is a double. double.Parse uses the current
- * culture, so how a cell such as 6.5 reads depends on the device's decimal separator.
+ * Same layout as LorroFenPayProductContent except Price is a double, read with a decimal point (6.5)
+ * whatever the device's culture.
  * RechargeListContent links here through AlneNorPayProductId.
  */
 using System;
@@ -24,7 +24,7 @@ public class AlneNorPayProductContent : BaseContent {
         ProductId = rowData[1];
         ProductName = rowData[2];
         ProductDes = rowData[3];
-        Price = double.Parse( rowData[4] );
+        Price = double.Parse( rowData[4], System.Globalization.CultureInfo.InvariantCulture );
         GoodsType = (GoodsType)int.Parse( rowData[5] );
         Count = int.Parse( rowData[6] );
     }

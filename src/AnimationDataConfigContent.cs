@@ -27,7 +27,7 @@ public class AnimationDataConfigContent : BaseContent {
         ClipName = rowData[3];
         AnimationPath = rowData[4];
         WrapMode = (WrapMode)int.Parse( rowData[5] );
-        OriginalSpeed = float.Parse( rowData[6] );
+        OriginalSpeed = float.Parse( rowData[6], System.Globalization.CultureInfo.InvariantCulture );
         IsAutoPlay = ContentTools.FormatStringToBool( rowData[7] );
     }
 }

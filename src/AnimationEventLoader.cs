@@ -71,7 +71,7 @@ public class AnimationEventLoader : MonoBehaviour
         if (_animation != null || _animator != null)
         {
             string clipName = GetCurPlayingClipName();
-            if (_dicHandleEvent[clipName].ContainsKey(normalizedTime))
+            if (clipName != null && _dicHandleEvent.ContainsKey(clipName) && _dicHandleEvent[clipName].ContainsKey(normalizedTime))
             {
                 for (int i = 0; i < _dicHandleEvent[clipName][normalizedTime].Count; i++)
                 {
@@ -169,6 +169,8 @@ public class AnimationEventLoader : MonoBehaviour
                     if (state.IsName(item.clip.name))
                         return item.clip.name;
                 }
+                if (clips.Length > 0)
+                    return clips[0].clip.name;
                 break;
         }
 

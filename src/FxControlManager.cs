@@ -165,6 +165,12 @@ public class FxControlManager : MonoBehaviour {
 		fxObject.transform.SetParent (transform);
 	}
 
+	public void RemoveFxObject(FxObject fxObject){
+		if (_dicFxObjects.ContainsKey (fxObject.ID)) {
+			_dicFxObjects [fxObject.ID].Remove (fxObject);
+		}
+	}
+
 	FxConfigContent FindContent(int id){
 		
 		if(ContentManager.Instance.DicFxConfigContents.ContainsKey(id))

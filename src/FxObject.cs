@@ -55,7 +55,7 @@ public class FxObject : MonoBehaviour {
 		}
 		if (_particleSystem.isStopped) {
 
-			RecycleFxObject ();
+			FxControlManager.Instance.RecycleFxObject (this);
 		}
 		_playTime +=Time.deltaTime;
 	}
@@ -98,6 +98,6 @@ public class FxObject : MonoBehaviour {
 	}
 
 	void OnDestroy(){
-	    FxControlManager.Instance.RecycleFxObject(this);	
+	    FxControlManager.Instance.RemoveFxObject(this);	
 	}
 }

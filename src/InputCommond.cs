@@ -488,12 +488,11 @@ public class InputCommond : MonoBehaviour
                         break;
                 }
 
-                break;
+                return true;
         }
 
-        // Returns true in every state, so a move always counts as accepted. The event fires and
-        // FixedUpdate stops scanning at it, even when no move animation played.
-        return true;
+        // Refused in every other state, so a buffered move waits like a punch and the event does not fire.
+        return false;
     }
     #endregion
 

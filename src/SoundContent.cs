@@ -16,6 +16,6 @@ public class SoundContent : BaseContent
         SoundType = (SoundType)(int.Parse(rowData[3]));
         IsPlayAwake = ContentTools.FormatStringToBool(rowData[4]);
         IsLoop = ContentTools.FormatStringToBool(rowData[5]);
-        Volume = float.Parse(rowData[6]);
+        Volume = float.Parse(rowData[6], System.Globalization.CultureInfo.InvariantCulture);
     }
 }

@@ -172,6 +172,7 @@ public class UIScrollViewContent : MonoBehaviour, IBeginDragHandler, IDragHandle
                     _gridLayoutGroup.padding.right = _paddingRight;
                     _gridLayoutGroup.padding.left = _offsetLeft;
 
+                    LayoutRebuilder.ForceRebuildLayoutImmediate(_scrollRect.content);
                     _maxInterval = listItem[listItem.Count - 1].localPosition.x;
                     break;
                 case ScrollMode.Vertical:
@@ -180,6 +181,7 @@ public class UIScrollViewContent : MonoBehaviour, IBeginDragHandler, IDragHandle
                     _gridLayoutGroup.padding.bottom = _paddingBottom;
                     _gridLayoutGroup.padding.top = _offsetTop;
 
+                    LayoutRebuilder.ForceRebuildLayoutImmediate(_scrollRect.content);
                     _maxInterval = listItem[listItem.Count - 1].localPosition.y;
                     break;
             }
@@ -218,8 +220,8 @@ public class UIScrollViewContent : MonoBehaviour, IBeginDragHandler, IDragHandle
                 _gridLayoutGroup.padding.right = _paddingRight - (spaceCount * _cellWidth);
                 break;
             case ScrollMode.Vertical:
-                _gridLayoutGroup.padding.top = _offsetTop + (spaceCount * _cellWidth);
-                _gridLayoutGroup.padding.bottom = _paddingBottom - (spaceCount * _cellWidth);
+                _gridLayoutGroup.padding.top = _offsetTop + (spaceCount * _cellHeight);
+                _gridLayoutGroup.padding.bottom = _paddingBottom - (spaceCount * _cellHeight);
                 break;
         }
     }

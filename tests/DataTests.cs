@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -50,6 +52,27 @@ public class DataTests
         Assert.Equal(2, table.rows.Count);
         Assert.Equal(new[] { "1001", "Money, \"gold\"\nand more", "2001001" }, table.rows[0]);
         Assert.Equal(new[] { "1002", "Energy", "2001002" }, table.rows[1]);
+    }
+
+    [Fact]
+    public void DecimalCellsReadWithAPointUnderACommaCulture()
+    {
+        string dir = Path.Combine(AppContext.BaseDirectory, "Resources", "TestData");
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(dir, "Sounds.csv"), "Id,Name,AudioPath,SoundType,IsPlayAwake,IsLoop,Volume\n1001001,a,Sounds/UI/BtnClick,1,0,0,0.5\n");
+        File.WriteAllText(Path.Combine(dir, "AnimationsDataConfig.csv"), "Id,IncludeId,AnimationType,ClipName,AnimationPath,WrapMode,OriginalSpeed,IsAutoPlay\n1001,1,10005,Idle,Animations/Boxer,2,1.5,1\n");
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            Assert.Equal(0.5f, ((Dictionary<int, SoundContent>)LoadData<SoundContent>("TestData/Sounds"))[1001001].Volume);
+            Assert.Equal(1.5f, ((Dictionary<int, AnimationDataConfigContent>)LoadData<AnimationDataConfigContent>("TestData/AnimationsDataConfig"))[1001].OriginalSpeed);
+            Assert.Equal(1.99, ((Dictionary<int, AlneNorPayProductContent>)LoadData<AlneNorPayProductContent>("Data/AlneNorPayProduct"))[1001].Price);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]

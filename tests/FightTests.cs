@@ -224,6 +224,27 @@ public class FightTests
         EngineHost.Frame();
         Assert.Equal(AttackType.CrossLeft, Blue.GetComponent<BoxerAnimInFight>().CurAttackType);
         Assert.Equal(new[] { CommondType.HookRight, CommondType.UpHookLeft }, input.ListCommond.Select(c => c.CommType));
+        // a move while attacking waits in the buffer and does not cut the punches before it
+        input.AddInputCommond(CommondType.MoveLeft);
+        EngineHost.Frame();
+        Assert.Equal(new[] { CommondType.HookRight, CommondType.UpHookLeft, CommondType.MoveLeft }, input.ListCommond.Select(c => c.CommType));
+    }
+
+    [Fact]
+    public void EffectsReturnToTheManagerAndADestroyedOneLeavesThePool()
+    {
+        EngineHost.Reset();
+        FxControlManager fx = FxControlManager.Instance;
+        GameObject father = new GameObject("Father");
+        fx.PlayFx(1003, father.transform, Vector3.zero);
+        FxObject played = father.GetComponentInChildren<FxObject>();
+        EngineHost.Run(2f);
+        Assert.Equal(fx.transform, played.transform.parent);
+        fx.PlayFx(1003, father.transform, Vector3.zero);
+        UnityEngine.Object.Destroy(father);
+        EngineHost.Frame();
+        fx.PlayFx(1003, Vector3.zero);
+        Assert.Contains(fx.GetComponentsInChildren<FxObject>(), f => f.IsInUse);
     }
 
     [Fact]

@@ -165,6 +165,26 @@ public class MenuTests
     }
 
     [Fact]
+    public void AnimationEventOfAStateNamedApartFromItsClipIsIgnored()
+    {
+        EngineHost.Reset();
+        Animation anim = new GameObject("Dialog").AddComponent<Animation>();
+        AnimationClip clip = new AnimationClip { name = "UI_Dialog_In" };
+        anim.AddClip(clip, "UI_Dialog_In_State");
+        AnimationEventLoader.BuildBind(anim).AddAnimationEvent(clip, 0.5f, () => { });
+        TextWriter error = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        try
+        {
+            anim.Play("UI_Dialog_In_State");
+            EngineHost.Run(1f);
+        }
+        finally { Console.SetError(error); }
+        Assert.DoesNotContain("Exception", log.ToString());
+    }
+
+    [Fact]
     public void TestPanelShowsOnlyWithTheSwitchAndItsButtonsAreSaved()
     {
         Founded();

@@ -224,6 +224,11 @@ namespace UnityEngine.UI
         public Axis startAxis;
         public Vector2 cellSize = new Vector2(100, 100), spacing;
     }
+    // Nothing here lays children out, so a rebuild has nothing to do.
+    public static class LayoutRebuilder
+    {
+        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { }
+    }
 
     public struct UIVertex
     {
