@@ -66,7 +66,7 @@ public class AudienceCameraFlashLoader : MonoBehaviour {
         {
             return;
         }
-        for (int i = 0; i < _listFlashTime.Count; i++)
+        for (int i = _listFlashTime.Count - 1; i >= 0; i--)
         {
             _listFlashTime[i] -= Time.deltaTime;
 
@@ -74,7 +74,7 @@ public class AudienceCameraFlashLoader : MonoBehaviour {
             {
                 RandomFlashOneTime();
                 //摧毁掉可以播出
-                _listFlashTime.Remove(_listFlashTime[i]);
+                _listFlashTime.RemoveAt(i);
             }
         }
         //没有播放项时加载

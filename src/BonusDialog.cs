@@ -206,13 +206,11 @@ public class BonusDialog : BaseDialog<BonusDialog>
         if (btn == _btnOk)
         {
             Debug.Log("@@@btn ok");
-            UISounds.Instance.PlaySound(UISounds.UISoundType.BtnClick, 0);
             PlayAnimOut();
             InvokeOnBtnOkClickHandle();
         }
         else if (btn == _btnClose)
         {
-            UISounds.Instance.PlaySound(UISounds.UISoundType.BtnClick, 0);
             PlayAnimOut();
             InvokeOnBtnOkClickHandle();
         }

@@ -134,8 +134,8 @@ public class EvaluationDialog : BaseDialog<EvaluationDialog>
             if (!PlayerPrefsTools.HaveGetEvaluationAward)
             {
                 GetEvaluationAward();
-                CloseCheckRating();
             }
+            CloseCheckRating();
             Hide();
         }
     }

@@ -26,7 +26,7 @@ public class HitBoxComponet : MonoBehaviour {
 		if (HitBoxDate == null) {
 			return;
 		}
-		transform.position = HitBoxDate.BoneBip.position;
+		transform.position = HitBoxDate.BoneBip.position + HitBoxDate.Offset;
 
 	}
 }

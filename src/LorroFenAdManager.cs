@@ -43,7 +43,7 @@ public class LorroFenAdManager : MonoBehaviour
             return;
         if (LorroFenSdkManager.Instance.CurLorroFenSdk.HasInterstitial(PageTypes))
         {
-            LorroFenSdkManager.Instance.ShowInterstitial(PageTypes,false,onFinish);
+            LorroFenSdkManager.Instance.ShowInterstitial(PageTypes,state,onFinish);
         }
     }
 

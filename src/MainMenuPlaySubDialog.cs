@@ -57,7 +57,7 @@ public class MainMenuPlaySubDialog : BaseSubDialog
         _txtCompetitionDes.text = LanguageManager.Instance.GetValue(1001023);
 
         _txtParcticeTitle.text = LanguageManager.Instance.GetValue(1001026);
-        _txtParcticeDes.text = "Exit at any time in the upper right corner of the " + LanguageManager.Instance.GetValue(1001027);
+        _txtParcticeDes.text = LanguageManager.Instance.GetValue(1001027);
 
         _competitionCostContent = UtilsTools.GetCurGeneralCompetitionCostCostContent();
         _txtCompetitionCostMoney.text = _competitionCostContent.CostMoney.ToString();

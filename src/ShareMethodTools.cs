@@ -8,7 +8,7 @@ public class ShareMethodTools
 
     public static void RandInsertToList<T>(List<T> list, T t)
     {
-        int index = UnityEngine.Random.Range(0,list.Count);
+        int index = UnityEngine.Random.Range(0,list.Count + 1);
         list.Insert(index, t);
     }
 }
