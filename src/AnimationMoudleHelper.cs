@@ -6,7 +6,7 @@ public class AnimationMoudleHelper
     public static AnimationData[] GetAnimationDatasByAnimationConfig(int animConfigId)
     {
         AnimationConfigContent animConfig = UtilsTools.FindAnimationConfigContent(animConfigId);
-        List<AnimationDataConfigContent> animDataConfigs = FindAnimDataConfigIdByListIncludeId(animConfig.ListAnimationDataIncludeId);
+        List<AnimationDataConfigContent> animDataConfigs = FindAnimDataConfigsByListIncludeId(animConfig.ListAnimationDataIncludeId);
         AnimationData[] animDatas = new AnimationData[animDataConfigs.Count];
         for (int i = 0; i < animDataConfigs.Count; i++)
         {
@@ -29,7 +29,7 @@ public class AnimationMoudleHelper
         throw new System.Exception("资源文件夹：" + animPath + "找不到动画名称为：" + clipName);
     }
 
-    public static List<AnimationDataConfigContent> FindAnimDataConfigIdByListIncludeId(List<int> listIncludeId)
+    public static List<AnimationDataConfigContent> FindAnimDataConfigsByListIncludeId(List<int> listIncludeId)
     {
         List<AnimationDataConfigContent> results = new List<AnimationDataConfigContent>();
         ContentManager manager = ContentManager.Instance;

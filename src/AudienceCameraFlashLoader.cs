@@ -27,9 +27,9 @@ public class AudienceCameraFlashLoader : MonoBehaviour {
     /// </summary>
     public static AudienceCameraFlashLoader Build(GameObject father)
     {
-        AudienceCameraFlashLoader _cameraFlashLoader = father.AddComponent<AudienceCameraFlashLoader>();
-        _cameraFlashLoader.Init();
-        return _cameraFlashLoader;
+        AudienceCameraFlashLoader cameraFlashLoader = father.AddComponent<AudienceCameraFlashLoader>();
+        cameraFlashLoader.Init();
+        return cameraFlashLoader;
     }
 
     private void Init() {
@@ -116,8 +116,8 @@ public class AudienceCameraFlashLoader : MonoBehaviour {
         int randomCount = Random.Range(FLASH_COUNT_MIN, FLASH_COUNT_MAX);
         for (int i = 0; i < randomCount; i++)
         {
-            float _flashTime = Random.Range(FLASH_TIME_MIN, FLASH_TIME_MAX);
-            _listFlashTime.Add(_flashTime);
+            float flashTime = Random.Range(FLASH_TIME_MIN, FLASH_TIME_MAX);
+            _listFlashTime.Add(flashTime);
         }
     }
 

@@ -32,13 +32,13 @@ public class ClubManager
     /// </summary>
     /// <param name="winnerScore">胜方排位分</param>
     /// <param name="loserScore">败方排位分</param>
-    /// <param name="subScore">胜方所得经验</param>
-    /// <param name="iterateExp">败方所得经验</param>
-    public void CalculScore(ref int winnerScore, ref int loserScore, out int subScore, out int iterateExp)
+    /// <param name="winnerExp">胜方所得经验</param>
+    /// <param name="loserExp">败方所得经验</param>
+    public void CalculScore(ref int winnerScore, ref int loserScore, out int winnerExp, out int loserExp)
     {
         int differ = loserScore - winnerScore;
-        subScore = ClubConfig.BASE_CLUB_ADD_EXP + Mathf.Max(0, differ) / ClubConfig.WIN_TRANSLATE_EXP_COFF;
-        iterateExp = ClubConfig.BASE_CLUB_ADD_EXP + Mathf.Max(0, -differ) / ClubConfig.LOSE_TRANSLATE_EXP_COFF;
+        winnerExp = ClubConfig.BASE_CLUB_ADD_EXP + Mathf.Max(0, differ) / ClubConfig.WIN_TRANSLATE_EXP_COFF;
+        loserExp = ClubConfig.BASE_CLUB_ADD_EXP + Mathf.Max(0, -differ) / ClubConfig.LOSE_TRANSLATE_EXP_COFF;
         winnerScore += ClubConfig.BASE_WIN_SCORE;
         loserScore -= (int)(ClubConfig.BASE_WIN_SCORE * GetDeductScoreCoff(loserScore));
     }

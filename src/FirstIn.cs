@@ -6,8 +6,6 @@ public class FirstIn:MonoBehaviour
 
 	public GameObject LorroFenSpashImg;
 
-	static UITimerManager.DelayHandleInstance.WaitToDoHandle ds;
-
 	void Start(){
 
 		AlneNorSdkManager.Instance.Build ();

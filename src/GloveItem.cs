@@ -201,35 +201,35 @@ public class GloveItem : BaseComponet {
     /// </summary>
     private void ShowGloveProperty(GloveContent content)
     {
-        int v = content.Vitality;
-        int s = content.Strength;
-        int i = content.Stamina;
-        int a = content.Speed;
+        int vitality = content.Vitality;
+        int strength = content.Strength;
+        int stamina = content.Stamina;
+        int speed = content.Speed;
         int index = 0;
-        if (v != 0) {
+        if (vitality != 0) {
             if (index < _itemPropertyInfoArray.Length) {
-                _itemPropertyInfoArray[index].ShowTxt(PropertyType.Vitality, v);
+                _itemPropertyInfoArray[index].ShowTxt(PropertyType.Vitality, vitality);
                 index++;
             }
         }
-        if (s != 0) {
+        if (strength != 0) {
             if (index < _itemPropertyInfoArray.Length) {
-                _itemPropertyInfoArray[index].ShowTxt(PropertyType.Strength, s);
+                _itemPropertyInfoArray[index].ShowTxt(PropertyType.Strength, strength);
                 index++;
             }
 
         }
-        if (i != 0) {
+        if (stamina != 0) {
             if (index < _itemPropertyInfoArray.Length) {
-                _itemPropertyInfoArray[index].ShowTxt(PropertyType.Stamina, i);
+                _itemPropertyInfoArray[index].ShowTxt(PropertyType.Stamina, stamina);
                 index++;
             }
 
 
         }
-        if (a != 0) {
+        if (speed != 0) {
             if (index < _itemPropertyInfoArray.Length) {
-                _itemPropertyInfoArray[index].ShowTxt(PropertyType.Speed, a);
+                _itemPropertyInfoArray[index].ShowTxt(PropertyType.Speed, speed);
                 index++;
             }
         }

@@ -263,7 +263,7 @@ public class GuideDialog : BaseDialog<GuideDialog>
             _anim.Play(ANIM_NAME_DODGE);
             if (_playerInputCommond)
             {
-                _playerInputCommond.OnDisposeCommondEvent += FinishGuardDodge;
+                _playerInputCommond.OnDisposeCommondEvent += FinishGuideDodge;
             }
         });
     }
@@ -355,14 +355,14 @@ public class GuideDialog : BaseDialog<GuideDialog>
     /// <summary>
     /// The last input step; a Dodge hands over to the completion animation instead of another move.
     /// </summary>
-    public void FinishGuardDodge(CommondType commondType)
+    public void FinishGuideDodge(CommondType commondType)
     {
         if (commondType == CommondType.Dodge)
         {
             PlayAnimDialogOut(PlayAnimCompleteGuide);
             if (_playerInputCommond)
             {
-                _playerInputCommond.OnDisposeCommondEvent -= FinishGuardDodge;
+                _playerInputCommond.OnDisposeCommondEvent -= FinishGuideDodge;
             }
         }
     }

@@ -212,7 +212,7 @@ public class InputCommond : MonoBehaviour
                 isDispose = DisposeCommondUpHookRight();
                 break;
             case CommondType.Dodge:
-                isDispose = DisposeCommondUpDodge();
+                isDispose = DisposeCommondDodge();
                 break;
             case CommondType.GuardOpen:
                 isDispose = DisposeCommondGuardOpen();
@@ -396,7 +396,7 @@ public class InputCommond : MonoBehaviour
         }
     }
 
-    public bool DisposeCommondUpDodge()
+    public bool DisposeCommondDodge()
     {
         // Dodging is allowed from Guard, CloseFist or Idle; any state not listed falls through to
         // false.

@@ -6,7 +6,7 @@ using LitJson;
 /// </summary>
 public class JsonManager
 {
-    public static T ReadFromJosn<T>(string path)
+    public static T ReadFromJson<T>(string path)
     {
         return JsonMapper.ToObject<T>(File.ReadAllText(path));
     }

@@ -8,17 +8,17 @@ using UnityEngine;
 [Serializable]
 public class JsonTest
 {
-	public Dictionary<int, JosnVecto3> _dicVector3 = new Dictionary<int, JosnVecto3>();
+	public Dictionary<int, JsonVector3> _dicVector3 = new Dictionary<int, JsonVector3>();
 }
 
 [Serializable]
-public class JosnVecto3
+public class JsonVector3
 {
 	public int X = 0;
 	public int Y = 0;
 	public int Z = 0;
 
-	public JosnVecto3(int x, int y, int z)
+	public JsonVector3(int x, int y, int z)
 	{
 	    this.X = x;
 	    this.Y = y;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class LorroFenSdkCallback : MonoBehaviour
 {
  
-    int _cus;
+    int _lastCustomVal;
     public void OnApplicationFocus(bool focus)
     {
         if (focus)
@@ -18,7 +18,7 @@ public class LorroFenSdkCallback : MonoBehaviour
         string[] info = strCustomVal.Split('_');
         if (info.Length == 2 && info[0].Equals("succ"))
         {
-            _cus = int.Parse(info[1].Trim());
+            _lastCustomVal = int.Parse(info[1].Trim());
             LorroFenSdkManager.Instance.InvokeVedioCallback(int.Parse(info[1].Trim()));
         }
     }
@@ -31,7 +31,7 @@ public class LorroFenSdkCallback : MonoBehaviour
     {
         Debug.Log("sdklog----------InterstitialPlayedCallback");
 
-        _cus = int.Parse(strCustomVal.Trim());
+        _lastCustomVal = int.Parse(strCustomVal.Trim());
 
         LorroFenSdkManager.Instance.InvokeIntersectCallback(int.Parse(strCustomVal.Trim()));
     }

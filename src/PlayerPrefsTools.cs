@@ -193,9 +193,9 @@ public class PlayerPrefsTools
     /// <summary>
     /// Passing true stores 1, which OpenedFirstCompetition reads back as true.
     /// </summary>
-    public static void SetOpenedFirstCompetition(bool isFinish)
+    public static void SetOpenedFirstCompetition(bool isOpened)
     {
-        if (isFinish)
+        if (isOpened)
             PlayerPrefs.SetInt(PlayerPrefsName.OpenedFirstCompetition, 1);
         else
             PlayerPrefs.SetInt(PlayerPrefsName.OpenedFirstCompetition, 0);

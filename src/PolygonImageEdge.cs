@@ -12,7 +12,7 @@ public class PolygonImageEdge
     [SerializeField]
     private List<float> m_Weights;
 
-    public int EdgeCount { get { return m_Weights == null ? 0 : m_Weights.Count;; } }
+    public int EdgeCount { get { return m_Weights == null ? 0 : m_Weights.Count; } }
 
     public List<float> Weights
     {

@@ -171,7 +171,7 @@ public class RoundDialog : BaseDialog<RoundDialog>
         roundStartAnimEventLoader.AddAnimationEvent(roundStartAnimClip, 1, OnRoundStartPlayEnd);
         roundStartAnimEventLoader.AddAnimationEvent(roundStartAnimClip, 0.716f, OnRoundStartShowFight);
 
-        AnimationClip timeOutAnimClip = _animTimeOut.GetClip(ANIM_TIME_OUT_NAME); ;
+        AnimationClip timeOutAnimClip = _animTimeOut.GetClip(ANIM_TIME_OUT_NAME);
         AnimationEventLoader timeOutAnimEventLoader = AnimationEventLoader.BuildBind(_animTimeOut);
         timeOutAnimEventLoader.AddAnimationEvent(timeOutAnimClip, 1, OnTimeOutPlayEnd);
 

@@ -402,7 +402,7 @@ public class SaveDataManager : MonoBehaviour
     /// </summary>
     private void Init()
     {
-        EventSubion();
+        SubscribeEvents();
         if (File.Exists(PATH_SAVE))
         {
             Read();
@@ -415,7 +415,7 @@ public class SaveDataManager : MonoBehaviour
     /// <summary>
     /// 订阅事件
     /// </summary>
-    private void EventSubion()
+    private void SubscribeEvents()
     {
         OnRefreshHighestRankEvent += RefreshRankScoreAwardState;
         OnCulbLvChangeEvent += RefreshAllBoxerUnlockState;
@@ -556,7 +556,7 @@ public class SaveDataManager : MonoBehaviour
     /// </summary>
     private void Read()
     {
-        _jsonSaveData = JsonManager.ReadFromJosn<JsonSaveData>(PATH_SAVE);
+        _jsonSaveData = JsonManager.ReadFromJson<JsonSaveData>(PATH_SAVE);
     }
     /// <summary>
     /// 存档
@@ -1362,13 +1362,13 @@ public class SaveDataManager : MonoBehaviour
     /// <param name="isWin">是否获胜</param>
     public void CompetitionSettleClubInfo(bool isWin)
     {
-        int _subScore;   //我方分差
-        int _iterateExp; //基础叠加经验
+        int winnerExp; //胜方所得经验
+        int loserExp;  //败方所得经验
         if (isWin)
         {
-            ClubManager.Instance.CalculScore(ref _jsonSaveData.ClubScore, ref CurEnemyClubInfo.Score, out _subScore, out _iterateExp);
-            ClubManager.Instance.AddClubExp(ref _jsonSaveData.ClubExp, ref _jsonSaveData.ClubLv, _subScore);
-            ClubManager.Instance.AddClubExp(ref CurEnemyClubInfo.CurExp, ref CurEnemyClubInfo.ClubLv, _iterateExp);
+            ClubManager.Instance.CalculScore(ref _jsonSaveData.ClubScore, ref CurEnemyClubInfo.Score, out winnerExp, out loserExp);
+            ClubManager.Instance.AddClubExp(ref _jsonSaveData.ClubExp, ref _jsonSaveData.ClubLv, winnerExp);
+            ClubManager.Instance.AddClubExp(ref CurEnemyClubInfo.CurExp, ref CurEnemyClubInfo.ClubLv, loserExp);
             CurBoxerInfo.TotalCount += 1;
             CurBoxerInfo.WinCount += 1;
 			if (PlayerPrefsTools.OpenedFirstCompetition) {
@@ -1379,9 +1379,9 @@ public class SaveDataManager : MonoBehaviour
         }
         else
         {   //我方输了
-            ClubManager.Instance.CalculScore(ref CurEnemyClubInfo.Score, ref _jsonSaveData.ClubScore, out _subScore, out _iterateExp);
-            ClubManager.Instance.AddClubExp(ref CurEnemyClubInfo.CurExp, ref CurEnemyClubInfo.ClubLv, _subScore);
-            ClubManager.Instance.AddClubExp(ref _jsonSaveData.ClubExp, ref _jsonSaveData.ClubLv, _iterateExp);
+            ClubManager.Instance.CalculScore(ref CurEnemyClubInfo.Score, ref _jsonSaveData.ClubScore, out winnerExp, out loserExp);
+            ClubManager.Instance.AddClubExp(ref CurEnemyClubInfo.CurExp, ref CurEnemyClubInfo.ClubLv, winnerExp);
+            ClubManager.Instance.AddClubExp(ref _jsonSaveData.ClubExp, ref _jsonSaveData.ClubLv, loserExp);
             CurBoxerInfo.TotalCount += 1;
 			if (PlayerPrefsTools.OpenedFirstCompetition) {
 				PlayerDataManager.Instance.AddDefeatNum ();

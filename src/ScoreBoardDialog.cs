@@ -479,11 +479,11 @@ public class ScoreBoardDialog : BaseDialog<ScoreBoardDialog>
     }
     #endregion
 
-    void SetBtnClickToNextVisible(bool b)
+    void SetBtnClickToNextVisible(bool isVisible)
     {
-        _btnClickToNext.enabled = b;
+        _btnClickToNext.enabled = isVisible;
         _txtClickToNextCanvasGroup.alpha = 0;
-        if (b)
+        if (isVisible)
         {
             _animClickToNext.Play(ANIM_NAME_CLICK_TO_NEXT);
         }

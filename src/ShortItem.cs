@@ -125,7 +125,7 @@ public class ShortItem : BaseComponet
         {
             _goImgLock.SetActive(false);
             _imgIcon.color = _colorIconUnlock;
-            if ((int)(SaveDataManager.Instance.CurBoxerInfo.ShortId) == _shortInfo.ShortId)
+            if (SaveDataManager.Instance.CurBoxerInfo.ShortId == _shortInfo.ShortId)
             {
                 SetDiffBtnVisble(BtnType.Choosed);
             }

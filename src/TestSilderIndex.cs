@@ -31,7 +31,6 @@ public class TestSilderIndex : MonoBehaviour
         {
             FileStream fs = new FileStream(path, FileMode.OpenOrCreate);
             StreamReader sr = new StreamReader(fs);
-            string temp = string.Empty;
             List<string> lines = new List<string>();
             while (sr.Peek() > -1)
             {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 public class UIContent
 {
     private static UIContent _instance = null;
-    private static readonly object lylock = new object();
+    private static readonly object _lock = new object();
     private string _canvasPath;
     private string _eventSystemPath;
 
@@ -21,7 +21,7 @@ public class UIContent
         {
             if (_instance == null)
             {
-                lock (lylock)
+                lock (_lock)
                 {
                     if (_instance == null)
                     {

@@ -288,10 +288,10 @@ public class UIScrollViewContent : MonoBehaviour, IBeginDragHandler, IDragHandle
             case ScrollMode.Horizontal:
                 for (int i = 0; i < listItem.Count; i++)
                 {
-                    int y = (int)(listItem[i].localPosition.x / _cellWidth);
-                    int x = (int)(-listItem[i].localPosition.y / _cellHeight);
+                    int column = (int)(listItem[i].localPosition.x / _cellWidth);
+                    int row = (int)(-listItem[i].localPosition.y / _cellHeight);
 
-                    int count = y * _constraintCount + x;
+                    int count = column * _constraintCount + row;
                     listItem[i].name = "cell" + count;
                 }
                 break;

@@ -41,9 +41,9 @@ public class WelcomeFirstInSubDialog : BaseSubDialog
         base.AfterShow();
         UISounds.Instance.PlaySound(UISounds.UISoundType.DialogShow);
         _txtTitle.text = LanguageManager.Instance.GetValue(1006001);
-        string Temp2 = LanguageManager.Instance.GetValue(1006002);
-        Debug.Log("+++ WelcomeFirstInSubDialog.AfterShow._txtDes== " + Temp2);
-        _txtDes.text = Temp2.Replace("WBC", "Mega Punch");
+        string des = LanguageManager.Instance.GetValue(1006002);
+        Debug.Log("+++ WelcomeFirstInSubDialog.AfterShow._txtDes== " + des);
+        _txtDes.text = des.Replace("WBC", "Mega Punch");
         _txtBtnNext.text = LanguageManager.Instance.GetValue(1006003);
     }
 
