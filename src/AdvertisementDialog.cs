@@ -121,7 +121,7 @@ public class AdvertisementDialog : BaseDialog<AdvertisementDialog>
 
             if (AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_MAIN))
             {
-                AlneNorAdManager.Instance.PlayVideo(1, "main", () =>
+                AlneNorAdManager.Instance.PlayVideo(1, AlneNorSdk.PAGE_MAIN, () =>
                 {
                     PlayerDataManager.Instance.GetVideoAwardMoney();
                     PlayAnimDialogOut();

@@ -38,7 +38,7 @@ public class AudienceCameraFlashLoader : MonoBehaviour {
         //处理要创建闪光灯的节点
         foreach (Transform tran in transform)
         {
-            if (tran.tag == "CameraFlashPos")
+            if (tran.tag == Tags.CameraFlashPos)
             {
                 _listFlashPos.Add(tran);
                 continue;

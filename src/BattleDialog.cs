@@ -132,16 +132,16 @@ public class BattleDialog : BaseDialog<BattleDialog>
         _imgRedStaminaBg = PanelTran.Find("EnemyInfo/Img_StaminaBg").GetComponent<Image>();
 
         // FlashImg init
-        _blueFlashImgHp = new FlashImg(_imgBlueHpBg, Color.white, Color.red, HP_FLASH_CRITICAL);
+        _blueFlashImgHp = new FlashImg(_imgBlueHpBg, Color.white, Color.red, FLASH_TIME);
         _blueFlashImgStamina = new FlashImg(_imgBlueStaminaBg, Color.white, Color.red, FLASH_TIME);
-        _redFlashImgHp = new FlashImg(_imgRedHpBg, Color.white, Color.red, HP_FLASH_CRITICAL);
+        _redFlashImgHp = new FlashImg(_imgRedHpBg, Color.white, Color.red, FLASH_TIME);
         _redFlashImgStamina = new FlashImg(_imgRedStaminaBg, Color.white, Color.red, FLASH_TIME);
 
         // FillAmountLerpImg
-        _blueFillAmountLerpImgHp = new FillAmountLerpImg(_imgBlueHpLerp, 5, true);
-        _blueFillAmountLerpImgStamina = new FillAmountLerpImg(_imgBlueStaminaLerp, 5, false);
-        _redFillAmountLerpImgHp = new FillAmountLerpImg(_imgRedHpLerp, 5, true);
-        _redFillAmountLerpImgStamina = new FillAmountLerpImg(_imgRedStaminaLerp, 5, false);
+        _blueFillAmountLerpImgHp = new FillAmountLerpImg(_imgBlueHpLerp, IMG_FILLAMOUNT_LERP_TIME, true);
+        _blueFillAmountLerpImgStamina = new FillAmountLerpImg(_imgBlueStaminaLerp, IMG_FILLAMOUNT_LERP_TIME, false);
+        _redFillAmountLerpImgHp = new FillAmountLerpImg(_imgRedHpLerp, IMG_FILLAMOUNT_LERP_TIME, true);
+        _redFillAmountLerpImgStamina = new FillAmountLerpImg(_imgRedStaminaLerp, IMG_FILLAMOUNT_LERP_TIME, false);
 
         // count down init
         _txtCountDown = PanelTran.Find("Center/Txt_Time").GetComponent<Text>();

@@ -134,14 +134,14 @@ public class BoxerHitBoxs : HitBoxs, IBoxerCode
         // is the code stamped on the touched component.
         switch (hitBoxComponet.HitTags)
         {
-            case "HitBox_Head":
-                DamageDeciderManager.Instance.JudgeAttack(BoxerCode, hitBoxComponet.BoxerCode, "HitBox_Head", hitpos);
+            case HitTags.HitBox_Head:
+                DamageDeciderManager.Instance.JudgeAttack(BoxerCode, hitBoxComponet.BoxerCode, HitTags.HitBox_Head, hitpos);
                 break;
-            case "HitBox_Body":
-                DamageDeciderManager.Instance.JudgeAttack(BoxerCode, hitBoxComponet.BoxerCode, "HitBox_Body", hitpos);
+            case HitTags.HitBox_Body:
+                DamageDeciderManager.Instance.JudgeAttack(BoxerCode, hitBoxComponet.BoxerCode, HitTags.HitBox_Body, hitpos);
                 break;
-            case "HitBox_Dodge":
-                DamageDeciderManager.Instance.JudgeAttack(BoxerCode, hitBoxComponet.BoxerCode, "HitBox_Dodge", hitpos);
+            case HitTags.HitBox_Dodge:
+                DamageDeciderManager.Instance.JudgeAttack(BoxerCode, hitBoxComponet.BoxerCode, HitTags.HitBox_Dodge, hitpos);
                 break;
 
         }
@@ -152,14 +152,14 @@ public class BoxerHitBoxs : HitBoxs, IBoxerCode
         Vector3 hitpos = GetHitPos(RightHitTrigger.transform.position, other.transform.position - RightHitTrigger.transform.position, other.transform);
         switch (hitBoxComponet.HitTags)
         {
-            case "HitBox_Head":
-                DamageDeciderManager.Instance.JudgeAttack(BoxerCode, hitBoxComponet.BoxerCode, "HitBox_Head", hitpos);
+            case HitTags.HitBox_Head:
+                DamageDeciderManager.Instance.JudgeAttack(BoxerCode, hitBoxComponet.BoxerCode, HitTags.HitBox_Head, hitpos);
                 break;
-            case "HitBox_Body":
-                DamageDeciderManager.Instance.JudgeAttack(BoxerCode, hitBoxComponet.BoxerCode, "HitBox_Body", hitpos);
+            case HitTags.HitBox_Body:
+                DamageDeciderManager.Instance.JudgeAttack(BoxerCode, hitBoxComponet.BoxerCode, HitTags.HitBox_Body, hitpos);
                 break;
-            case "HitBox_Dodge":
-                DamageDeciderManager.Instance.JudgeAttack(BoxerCode, hitBoxComponet.BoxerCode, "HitBox_Dodge", hitpos);
+            case HitTags.HitBox_Dodge:
+                DamageDeciderManager.Instance.JudgeAttack(BoxerCode, hitBoxComponet.BoxerCode, HitTags.HitBox_Dodge, hitpos);
                 break;
 
         }

@@ -143,9 +143,9 @@ public class EvaluationDialog : BaseDialog<EvaluationDialog>
     //获取金币
     public void GetEvaluationAward()
     {
-        SaveDataManager.Instance.AddMoney(1000);
+        SaveDataManager.Instance.AddMoney(GameConfig.EVALUTION_AWARD_MONEY);
 
-        BaseDialog<TipsDialog>.Instance.ShowGetItemTips(UtilsTools.MoneyIconPath, UtilsTools.ItemMoneyName, 1000);
+        BaseDialog<TipsDialog>.Instance.ShowGetItemTips(UtilsTools.MoneyIconPath, UtilsTools.ItemMoneyName, GameConfig.EVALUTION_AWARD_MONEY);
         PlayerPrefsTools.SetHaveGetEvaluationAward(true);
 
         if (OnGetEvaluationAwardEvent != null)

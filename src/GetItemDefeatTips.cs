@@ -97,7 +97,7 @@ public class GetItemDefeatTips
 				UISounds.Instance.PlaySound(UISounds.UISoundType.BtnClick);
 				if(AlneNorAdManager.Instance.HaveVideo(AlneNorSdk.PAGE_MAIN) && PlayerDataManager.Instance.HaveVideoAdAwardMoney)
 				{
-					AlneNorAdManager.Instance.PlayVideo(1, "main", ()=>{
+					AlneNorAdManager.Instance.PlayVideo(1, AlneNorSdk.PAGE_MAIN, ()=>{
 						//成功
 						BaseDialog<TipsDialog>.Instance.Hide();
 						PlayerDataManager.Instance.GetVideoAwardMoney();

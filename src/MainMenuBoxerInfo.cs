@@ -278,7 +278,7 @@ public class MainMenuBoxerInfo
                 propertyValueTxt += UITools.SetTxtContentColor(COLOR_EQUIP, str);
             }
 
-            propertyValueTxt = LanguageManager.Instance.GetValueToFormat(1001032, propertyValueTxt, 500.ToString());
+            propertyValueTxt = LanguageManager.Instance.GetValueToFormat(1001032, propertyValueTxt, GameConfig.MAX_PROPERTY_VALUE.ToString());
 
             return propertyValueTxt;
         }

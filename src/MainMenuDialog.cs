@@ -258,7 +258,7 @@ public class MainMenuDialog : BaseDialog<MainMenuDialog>
         {
             _firstEscapeTime += Time.deltaTime;
 
-            if (_firstEscapeTime > 5f)
+            if (_firstEscapeTime > GameConfig.EscapeInterval)
             {
                 _firstEscape = false;
                 _firstEscapeTime = 0;
@@ -324,7 +324,7 @@ public class MainMenuDialog : BaseDialog<MainMenuDialog>
     /// <param name="enery">Enery.</param>
     private string FormatEnery(int enery)
     {
-        return enery.ToString() + "/" + 10;
+        return enery.ToString() + "/" + GameConfig.MAX_ENERGY;
     }
 
 

@@ -387,8 +387,8 @@ public class PlayerDataManager : MonoBehaviour
     /// </summary>
     public void DoneDayAward()
     {
-        SaveDataManager.Instance.AddMoney(300);
-        BaseDialog<TipsDialog>.Instance.ShowDayAwardTips(300, null);
+        SaveDataManager.Instance.AddMoney(GameConfig.DAY_AWARD_MONEY);
+        BaseDialog<TipsDialog>.Instance.ShowDayAwardTips(GameConfig.DAY_AWARD_MONEY, null);
         _haveDayAward = false;
 
         SaveDataManager.Instance.RefreshDayAwardRecordTime();
@@ -405,7 +405,7 @@ public class PlayerDataManager : MonoBehaviour
         ResetVictoryNum();
 
         _defeatNum++;
-        if (_defeatNum >= 2)
+        if (_defeatNum >= GameConfig.DEFEAT_SHOW_VIP_CHECEK_NUM)
         {
             PaddingShowDefeatVip();
             ResetDefeatNum();
@@ -485,7 +485,7 @@ public class PlayerDataManager : MonoBehaviour
         _haveVideoAdAwardDouble = true;
         if (SaveDataManager.Instance.IsSameDayRewardDouble)
         {
-            if (SaveDataManager.Instance.RewardDoubleTime >= 3)
+            if (SaveDataManager.Instance.RewardDoubleTime >= GameConfig.MAX_REWARD_DOUBLE_TIME_PER_DAY)
             {
                 _haveVideoAdAwardDouble = false;
             }
@@ -570,7 +570,7 @@ public class PlayerDataManager : MonoBehaviour
         // Every third win in a row flags the rating popup and restarts the count; a defeat
         // restarts it as well.
         _consecutiveVictoryNum++;
-        if (_consecutiveVictoryNum >= 3)
+        if (_consecutiveVictoryNum >= GameConfig.CONSECUTIVE_VICTORY_SHOW_EVALUTION_COFF)
         {
             PaddingShowEvaluation();
             ResetVictoryNum();

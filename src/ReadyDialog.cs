@@ -407,7 +407,7 @@ public class ReadyDialog : BaseDialog<ReadyDialog>
         {
             _txtValue.text = FormatProperty(property);
 
-            _filledHorizontalImgBar.SetFillAmount((float)property / 500f);
+            _filledHorizontalImgBar.SetFillAmount((float)property / GameConfig.MAX_PROPERTY_VALUE);
 
             switch (_propertyType)
             {
@@ -433,7 +433,7 @@ public class ReadyDialog : BaseDialog<ReadyDialog>
         {
             string str = propertyValue.ToString();
             str = UITools.SetTxtContentColor(COLOR_PROPERTY, str);
-            str = str + "/" + 500;
+            str = str + "/" + GameConfig.MAX_PROPERTY_VALUE;
             return str;
         }
     }

@@ -220,7 +220,7 @@ public class SaveDataManager : MonoBehaviour
     {
         get
         {
-            if (Energy >= 10)
+            if (Energy >= GameConfig.MAX_ENERGY)
             {
                 return true;
             }
@@ -450,9 +450,9 @@ public class SaveDataManager : MonoBehaviour
         _jsonSaveData.ClubLv = 1;
         _jsonSaveData.ClubExp = 0;
         _jsonSaveData.MaxClubLv = 0;
-        _jsonSaveData.ClubScore = 600;
+        _jsonSaveData.ClubScore = ClubConfig.INITIAL_CLUB_SCORE;
         _jsonSaveData.HighestRankScore = _jsonSaveData.ClubScore;
-        _jsonSaveData.CurBoxerId = 1001;
+        _jsonSaveData.CurBoxerId = GameConfig.DEFAULT_BOXER;
         _jsonSaveData.CurEnemyBoxerId = 1001;
         _jsonSaveData.IsVip = false;
         _jsonSaveData.HasSuperPackageOrNoAdv = false;
@@ -710,16 +710,16 @@ public class SaveDataManager : MonoBehaviour
     /// <param name="value"></param>
     public void RecoveryEnergy(int value)
     {
-        if (Energy >= 10)
+        if (Energy >= GameConfig.MAX_ENERGY)
         {
             return;
         }
         else
         {
             int num = value + Energy;
-            if (num > 10)
+            if (num > GameConfig.MAX_ENERGY)
             {
-                Additem(1002, 10 - Energy);
+                Additem(1002, GameConfig.MAX_ENERGY - Energy);
             }
             else
             {
@@ -1145,15 +1145,15 @@ public class SaveDataManager : MonoBehaviour
         _jsonSaveData.ClubLv = 1;
         InvokeOnCulbLvChangeEvent();
         _jsonSaveData.ClubExp = 0;
-        _jsonSaveData.ClubScore = 600;
+        _jsonSaveData.ClubScore = ClubConfig.INITIAL_CLUB_SCORE;
         _jsonSaveData.ClubName = clubName;
         _jsonSaveData.ClubLogoIconPath = logoIcon;
         _jsonSaveData.ClubColorPath = colorIcon;
-        AddMoney(300);
-        AddEnergy(10);
+        AddMoney(GameConfig.DEFAULT_MONEY);
+        AddEnergy(GameConfig.DEFAULT_ENERGY);
         OwnBoxer(boxerId);
-        OwnGlove(1001);
-        OwnShort(1001);
+        OwnGlove(GameConfig.DEFAULT_GLOVE);
+        OwnShort(GameConfig.DEFAULT_SHORT);
         _jsonSaveData.CurBoxerId = boxerId;
         _jsonSaveData.IsCreateClub = true;
         UpdateHighestRankScore();
@@ -1301,7 +1301,7 @@ public class SaveDataManager : MonoBehaviour
     /// </summary>
     private void CreateGuideEnemyAI()
     {
-        EnemyAiContent aiContent = UtilsTools.FindEnemyAiContent(1000);
+        EnemyAiContent aiContent = UtilsTools.FindEnemyAiContent(GameConfig.GUIDE_ENEMY_AI_ID);
         _jsonSaveData.EnemyAiConfigId = aiContent.Id;
     }
     /// <summary>
@@ -1353,7 +1353,7 @@ public class SaveDataManager : MonoBehaviour
     /// </summary>
     private void CreateGuideEnemyProperty()
     {
-        EnemyPropertyContenet content = UtilsTools.FindEnemyPropertyContent(1000);
+        EnemyPropertyContenet content = UtilsTools.FindEnemyPropertyContent(GameConfig.GUIDE_ENEMY_PROPERTY_ID);
         RandomSetEnemyProperty(content);
     }
     /// <summary>

@@ -64,8 +64,8 @@ public class UiboxerPropertyInfo
 
     private void SetInfo(float propertyValue)
     {
-        _imgValueBar.fillAmount = propertyValue / 500f;
+        _imgValueBar.fillAmount = propertyValue / GameConfig.MAX_PROPERTY_VALUE;
         string valueStr = UITools.SetTxtContentColor(COLOR_PROPERTY, propertyValue.ToString()); //设定输入字体颜色
-		txtPropertyValue.text = LanguageManager.Instance.GetValueToFormat(3001005, new string[]{valueStr, 500.ToString()});
+		txtPropertyValue.text = LanguageManager.Instance.GetValueToFormat(3001005, new string[]{valueStr, GameConfig.MAX_PROPERTY_VALUE.ToString()});
     }
 }
