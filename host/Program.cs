@@ -35,39 +35,39 @@ public static class HostCommands
     // Runs one command and returns what it prints; input commands are followed by a short settle of frames.
     public static string Run(string line)
     {
-        string[] a = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-        if (a.Length == 0) return "";
+        string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return "";
         try
         {
-            string r;
-            switch (a[0])
+            string reply;
+            switch (words[0])
             {
                 case "screen": return Screen();
-                case "wait": EngineHost.Run(F(a[1])); return "waited " + a[1] + " s";
+                case "wait": EngineHost.Run(Number(words[1])); return "waited " + words[1] + " s";
                 case "quit": return "bye";
-                case "click": r = Click(Rest(line, 1)); break;
-                case "type": r = Type(a[1], Rest(line, 2)); break;
+                case "click": reply = Click(Rest(line, 1)); break;
+                case "type": reply = Type(words[1], Rest(line, 2)); break;
                 case "key":
-                    var k = (KeyCode)Enum.Parse(typeof(KeyCode), a[1], true);
+                    var k = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true);
                     Input.HostKeyDown(k); EngineHost.Frame(); Input.HostKeyUp(k); EngineHost.Frame();
-                    r = "key " + k; break;
+                    reply = "key " + k; break;
                 case "tap":
-                    Touches(new[] { T(0, F(a[1]), F(a[2]), TouchPhase.Began) }, new[] { T(0, F(a[1]), F(a[2]), TouchPhase.Ended) });
-                    r = "tap " + a[1] + " " + a[2]; break;
+                    Touches(new[] { NewTouch(0, Number(words[1]), Number(words[2]), TouchPhase.Began) }, new[] { NewTouch(0, Number(words[1]), Number(words[2]), TouchPhase.Ended) });
+                    reply = "tap " + words[1] + " " + words[2]; break;
                 case "swipe":
-                    Swipe(new Vector2(F(a[1]), F(a[2])), new Vector2(F(a[3]), F(a[4])));
-                    r = "swipe"; break;
+                    Swipe(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[3]), Number(words[4])));
+                    reply = "swipe"; break;
                 case "hold2":
-                    Input.HostSetTouches(T(0, 540, 360, TouchPhase.Began), T(1, 740, 360, TouchPhase.Began)); EngineHost.Frame();
-                    Input.HostSetTouches(T(0, 540, 360, TouchPhase.Stationary), T(1, 740, 360, TouchPhase.Stationary));
-                    r = "two fingers down"; break;
+                    Input.HostSetTouches(NewTouch(0, 540, 360, TouchPhase.Began), NewTouch(1, 740, 360, TouchPhase.Began)); EngineHost.Frame();
+                    Input.HostSetTouches(NewTouch(0, 540, 360, TouchPhase.Stationary), NewTouch(1, 740, 360, TouchPhase.Stationary));
+                    reply = "two fingers down"; break;
                 case "release2":
-                    Touches(new[] { T(0, 540, 360, TouchPhase.Ended), T(1, 740, 360, TouchPhase.Ended) });
-                    r = "two fingers up"; break;
-                default: return "unknown command: " + a[0] + " (screen, click, type, key, tap, swipe, hold2, release2, wait, quit)";
+                    Touches(new[] { NewTouch(0, 540, 360, TouchPhase.Ended), NewTouch(1, 740, 360, TouchPhase.Ended) });
+                    reply = "two fingers up"; break;
+                default: return "unknown command: " + words[0] + " (screen, click, type, key, tap, swipe, hold2, release2, wait, quit)";
             }
             EngineHost.Run(Settle);
-            return r;
+            return reply;
         }
         catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
         {
@@ -75,7 +75,7 @@ public static class HostCommands
         }
     }
 
-    static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+    static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
     static string Rest(string line, int skip)
     {
         string s = line.Trim();
@@ -83,7 +83,7 @@ public static class HostCommands
         return s;
     }
 
-    static Touch T(int finger, float x, float y, TouchPhase phase, Vector2 delta = default(Vector2))
+    static Touch NewTouch(int finger, float x, float y, TouchPhase phase, Vector2 delta = default(Vector2))
     {
         return new Touch { fingerId = finger, position = new Vector2(x, y), phase = phase, deltaPosition = delta, deltaTime = EngineHost.FrameTime };
     }
@@ -96,10 +96,10 @@ public static class HostCommands
     static void Swipe(Vector2 from, Vector2 to)
     {
         const int steps = 5;
-        var frames = new List<Touch[]> { new[] { T(0, from.x, from.y, TouchPhase.Began) } };
+        var frames = new List<Touch[]> { new[] { NewTouch(0, from.x, from.y, TouchPhase.Began) } };
         Vector2 step = (to - from) * (1f / steps), p = from;
-        for (int i = 0; i < steps; i++) { p = p + step; frames.Add(new[] { T(0, p.x, p.y, TouchPhase.Moved, step) }); }
-        frames.Add(new[] { T(0, to.x, to.y, TouchPhase.Ended) });
+        for (int i = 0; i < steps; i++) { p = p + step; frames.Add(new[] { NewTouch(0, p.x, p.y, TouchPhase.Moved, step) }); }
+        frames.Add(new[] { NewTouch(0, to.x, to.y, TouchPhase.Ended) });
         Touches(frames.ToArray());
     }
 
